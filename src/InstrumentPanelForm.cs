@@ -483,16 +483,12 @@ public sealed class InstrumentPanelForm : Form {
             pitchStepsLeft -= 1;
         }
         if (fdVerticalStepsLeft > 0) {
-            // The sign is flipped on every tick, not once, so the stored value alternates sign
-            // from tick to tick. The step is computed against the stored value, so the two depend
-            // on each other; change both together.
-            flightDirectorVertical.Value = (flightDirectorVertical.Value + fdVerticalStep) * -1;
+            // The step already leads to the negated target set in UpdateTimer_Tick.
+            flightDirectorVertical.Value = flightDirectorVertical.Value + fdVerticalStep;
             fdVerticalStepsLeft -= 1;
         }
         if (fdHorizontalStepsLeft > 0) {
-            // Same per-tick negation as the vertical bar. It is coupled to fdHorizontalStep in
-            // UpdateTimer_Tick.
-            flightDirectorHorizontal.Value = (flightDirectorHorizontal.Value + fdHorizontalStep) * -1;
+            flightDirectorHorizontal.Value = flightDirectorHorizontal.Value + fdHorizontalStep;
             fdHorizontalStepsLeft -= 1;
         }
         if (airspeedStepsLeft > 0) {
@@ -718,9 +714,9 @@ public sealed class InstrumentPanelForm : Form {
                 fdVerticalStepsLeft = stepping;
                 // The target is offset by the current rollSlider value, which holds the negated
                 // pitch (see the pitch block above). This keeps the bar relative to the animated
-                // attitude. The not-equal test above compares the raw command, not this offset
-                // target.
-                fdVerticalStep = ((rollSlider.Value + tempAngle) - tempValue) / fdVerticalStepsLeft;
+                // attitude. The target is negated once, here. The not-equal test above compares
+                // the raw command, not this offset target.
+                fdVerticalStep = ((rollSlider.Value + tempAngle) * -1 - tempValue) / fdVerticalStepsLeft;
             } else {
                 fdVerticalStepsLeft = 0;
                 fdVerticalStep = 0;
@@ -732,8 +728,8 @@ public sealed class InstrumentPanelForm : Form {
             if (tempAngle != tempValue) {
                 fdHorizontalStepsLeft = stepping;
                 // The target is offset by the current pitchSlider value, which holds the negated
-                // roll. The change test compares the raw command only.
-                fdHorizontalStep = ((pitchSlider.Value + tempAngle) - tempValue) / fdHorizontalStepsLeft;
+                // roll, and negated once. The change test compares the raw command only.
+                fdHorizontalStep = ((pitchSlider.Value + tempAngle) * -1 - tempValue) / fdHorizontalStepsLeft;
             } else {
                 fdHorizontalStepsLeft = 0;
                 fdHorizontalStep = 0;
