@@ -22,6 +22,7 @@ sealed class Panel : IDisposable
     private Panel(string folder, string[] settings)
     {
         ApplicationSettings.dataFilePath = folder;
+        ClearMaps();
         Form = new InstrumentPanelForm();
         // "Section/Key=Value", written before the form loads.
         foreach (string setting in settings) {
@@ -58,10 +59,21 @@ sealed class Panel : IDisposable
     public void Update(int ticks = InstrumentSettings.defaultStepping)
     {
         Call("UpdateTimer_Tick", this, EventArgs.Empty);
+        Tick(ticks);
+    }
+
+    public void Tick(int ticks)
+    {
         for (int i = 0; i < ticks; i++) Call("MainTimer_Tick", this, EventArgs.Empty);
     }
 
-    /// <summary>Writes a map as the simulator does; zeroes every map the panel reads.</summary>
+    /// <summary>Raises a control's event as Windows Forms does, through its protected On method.</summary>
+    public static void Raise(Control control, string onEvent, EventArgs e)
+    {
+        control.GetType().GetMethod(onEvent, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
+    }
+
+    /// <summary>Writes a map as the simulator does.</summary>
     public static void Write(string name, object data)
     {
         var map = new SharedMap(name, data.GetType());
@@ -70,7 +82,7 @@ sealed class Panel : IDisposable
         map.Write(data);
     }
 
-    public static void ClearMaps()
+    static void ClearMaps()
     {
         Write("FlightData", new FlightValues());
         Write("AutoPilotData", new AutoPilotValues());
