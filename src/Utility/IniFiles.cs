@@ -28,8 +28,8 @@ namespace Utility
             string path = ApplicationSettings.iniPathInstrument;
             var lines = new List<string>(File.Exists(path) ? File.ReadAllLines(path) : new string[0]);
             string entry = key + "=" + value;
-            int start = FindSection(lines.ToArray(), section);
-            int index = FindKey(lines.ToArray(), start, key);
+            int start = FindSection(lines, section);
+            int index = FindKey(lines, start, key);
             if (index >= 0) {
                 lines[index] = entry;
             } else if (start >= 0) {
@@ -50,19 +50,19 @@ namespace Utility
             return line.StartsWith("[") && line.EndsWith("]");
         }
 
-        private static int FindSection(string[] lines, string section)
+        private static int FindSection(IList<string> lines, string section)
         {
-            for (int i = 0; i < lines.Length; i++) {
+            for (int i = 0; i < lines.Count; i++) {
                 string line = lines[i].Trim();
                 if (IsSection(line) && string.Equals(line.Substring(1, line.Length - 2).Trim(), section, StringComparison.OrdinalIgnoreCase)) return i;
             }
             return -1;
         }
 
-        private static int FindKey(string[] lines, int section, string key)
+        private static int FindKey(IList<string> lines, int section, string key)
         {
             if (section < 0) return -1;
-            for (int i = section + 1; i < lines.Length && !IsSection(lines[i]); i++) {
+            for (int i = section + 1; i < lines.Count && !IsSection(lines[i]); i++) {
                 int equals = lines[i].IndexOf('=');
                 if (equals > 0 && string.Equals(lines[i].Substring(0, equals).Trim(), key, StringComparison.OrdinalIgnoreCase)) return i;
             }
