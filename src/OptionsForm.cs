@@ -235,10 +235,9 @@ public sealed class OptionsForm : Form
     }
 
     /// <summary>
-    /// Runs on every activation, not just the first, so edits not yet saved are replaced by the
-    /// stored values whenever the dialog regains focus.
+    /// Runs once, when the dialog loads, so edits not yet saved stay when it regains focus.
     /// </summary>
-    private void Settings_Activated(object sender, EventArgs e)
+    private void Settings_Load(object sender, EventArgs e)
     {
         SettingsLoad();
     }
@@ -253,7 +252,7 @@ public sealed class OptionsForm : Form
     }
 
     /// <summary>
-    /// The CheckedChanged handlers fire only when a value changes. Loading runs on activation,
+    /// The CheckedChanged handlers fire only when a value changes. Loading runs in Load,
     /// before Shown, so a value that equals the designer state raises no event. This pass syncs
     /// every dependent group with its checkbox regardless.
     /// </summary>
@@ -636,7 +635,7 @@ public sealed class OptionsForm : Form
         StartPosition = FormStartPosition.CenterParent;
         Text = "TextLabel_51wgLHosV8tRg";
         TopMost = true;
-        Activated += Settings_Activated;
+        Load += Settings_Load;
         Shown += Settings_Shown;
         groupBoxThermometer.ResumeLayout(false);
         groupBoxSelectAnAmmo.ResumeLayout(false);

@@ -13,8 +13,7 @@ public class OptionsTests
     }
 
     /// <summary>
-    /// Runs the dialog from the panel's menu; close answers it once it is open. Xvfb has no window
-    /// manager to activate the dialog, so it is activated here as Windows does when it opens.
+    /// Runs the dialog from the panel's menu; close answers it once it is open.
     /// </summary>
     static void RunOptions(Panel panel, Action<Form> close)
     {
@@ -23,7 +22,6 @@ public class OptionsTests
             Form dialog = Application.OpenForms.OfType<OptionsForm>().FirstOrDefault();
             if (dialog == null || !dialog.Visible) return;
             Application.Idle -= idle;
-            Panel.Raise(dialog, "OnActivated", EventArgs.Empty);
             close(dialog);
         };
         Application.Idle += idle;
@@ -45,7 +43,7 @@ public class OptionsTests
     }
 
     [Fact]
-    public void DialogLoadsStoredValuesOrDefaultsAndShownSyncsTheGroups()
+    public void DialogLoadsStoredValuesOrDefaultsOnceAndShownSyncsTheGroups()
     {
         using (var panel = new Panel("Settings/LaserPad X=12", "Outputbox/box1=False", "Outputbox/box3=True", "Outputbox/box4=False", "Outputbox/box7=True")) {
             RunOptions(panel, dialog => {
@@ -57,6 +55,9 @@ public class OptionsTests
                 Assert.True(Find<GroupBox>(dialog, "groupBox2").Visible);
                 Assert.False(Find<GroupBox>(dialog, "groupBoxShowSettings").Visible);
                 Assert.True(Find<GroupBox>(dialog, "groupBox4").Visible);
+                Find<TextBox>(dialog, "txtLaserPadX").Text = "15";
+                Panel.Raise(dialog, "OnActivated", EventArgs.Empty);
+                Assert.Equal("15", Find<TextBox>(dialog, "txtLaserPadX").Text);
                 Find<Button>(dialog, "btnCancel").PerformClick();
             });
         }
