@@ -237,6 +237,8 @@ public sealed class InstrumentPanelForm : Form {
         InitializeMemoryMaps();
         if (InstrumentSettings.lockInstrument) {
             indicatorWidget.ContextMenuStrip = null;
+            // The host lock also holds when no lock was saved.
+            isLocked = true;
         }
         // mainTimer only animates, and updateTimer sets the targets at the configured read
         // interval.
