@@ -148,18 +148,13 @@ public sealed class InstrumentPanelForm : Form {
         // onto the same monitor when the layout of the desktop changes.
         Screen scr = Screen.FromControl(this);
         int screenNumber = Array.IndexOf(Screen.AllScreens, scr);
-        var bndl = scr.Bounds;
-        int screenLeft = bndl.X;
-        bndl = scr.Bounds;
-        int screenTop = bndl.Y;
-        Point pos = Location;
-        // ww and wh hold the X and Y offsets, not a width and height.
-        int ww = pos.X - screenLeft;
-        pos = Location; 
-        int wh = pos.Y - screenTop;
+        int screenLeft = scr.Bounds.X;
+        int screenTop = scr.Bounds.Y;
+        int offsetX = Location.X - screenLeft;
+        int offsetY = Location.Y - screenTop;
         IniFiles.WriteInstrumentIni("WndMDPHUD", "MonitorNo", screenNumber.ToString());
-        IniFiles.WriteInstrumentIni("WndMDPHUD", "X", ww.ToString());
-        IniFiles.WriteInstrumentIni("WndMDPHUD", "Y", wh.ToString());
+        IniFiles.WriteInstrumentIni("WndMDPHUD", "X", offsetX.ToString());
+        IniFiles.WriteInstrumentIni("WndMDPHUD", "Y", offsetY.ToString());
         IniFiles.WriteInstrumentIni("WndMDPHUD", "Lock", mnuLock.Checked.ToString());
         IniFiles.WriteInstrumentIni("InstrDataMDPHUD", "ZoomScale", zoomFactor.ToString());
         IniFiles.WriteInstrumentIni("EFIS Lines", "MDP", linesVisible.ToString());
@@ -179,9 +174,9 @@ public sealed class InstrumentPanelForm : Form {
             Screen scr = Screen.AllScreens[screenNumber];
             int screenLeft = scr.Bounds.X;
             int screenTop = scr.Bounds.Y;
-            int ww = int.Parse(IniFiles.ReadInstrumentIni("WndMDPHUD", "X")) + screenLeft;
-            int wh = int.Parse(IniFiles.ReadInstrumentIni("WndMDPHUD", "Y")) + screenTop;
-            Location = new Point(ww, wh);
+            int x = int.Parse(IniFiles.ReadInstrumentIni("WndMDPHUD", "X")) + screenLeft;
+            int y = int.Parse(IniFiles.ReadInstrumentIni("WndMDPHUD", "Y")) + screenTop;
+            Location = new Point(x, y);
             if (IniFiles.ReadInstrumentIni("WndMDPHUD", "Lock") != null) {
                 // A host lock always wins over the saved unlocked state.
                 isLocked = bool.Parse(IniFiles.ReadInstrumentIni("WndMDPHUD", "Lock")) || InstrumentSettings.lockInstrument;
