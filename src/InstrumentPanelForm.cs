@@ -272,20 +272,20 @@ public sealed class InstrumentPanelForm : Form {
         EFISUtils.initialize();
     }
     private void LoadInstrumentSettings() {
-        PerpetuumSoft.Instrumentation.Model.Group g1 = indicatorWidget.Instrument.GetObject("Rect1138") as PerpetuumSoft.Instrumentation.Model.Group;
-        PerpetuumSoft.Instrumentation.Model.Group g2 = indicatorWidget.Instrument.GetObject("Rect1144") as PerpetuumSoft.Instrumentation.Model.Group;
-        PerpetuumSoft.Instrumentation.Model.Group g3 = indicatorWidget.Instrument.GetObject("Rect1148") as PerpetuumSoft.Instrumentation.Model.Group;
-        PerpetuumSoft.Instrumentation.Model.Group g4 = indicatorWidget.Instrument.GetObject("Rect1160") as PerpetuumSoft.Instrumentation.Model.Group;
-        PerpetuumSoft.Instrumentation.Model.Group g5 = indicatorWidget.Instrument.GetObject("Rect1162") as PerpetuumSoft.Instrumentation.Model.Group;
-        PerpetuumSoft.Instrumentation.Model.Group g6 = indicatorWidget.Instrument.GetObject("Rect1238") as PerpetuumSoft.Instrumentation.Model.Group;
-        PerpetuumSoft.Instrumentation.Model.Group g7 = indicatorWidget.Instrument.GetObject("Rect1283") as PerpetuumSoft.Instrumentation.Model.Group;
-        PerpetuumSoft.Instrumentation.Model.Group g8 = indicatorWidget.Instrument.GetObject("Rect1302") as PerpetuumSoft.Instrumentation.Model.Group;
+        PerpetuumSoft.Instrumentation.Model.Group groundLine = indicatorWidget.Instrument.GetObject("Rect1138") as PerpetuumSoft.Instrumentation.Model.Group;
+        PerpetuumSoft.Instrumentation.Model.Group bankLine = indicatorWidget.Instrument.GetObject("Rect1144") as PerpetuumSoft.Instrumentation.Model.Group;
+        PerpetuumSoft.Instrumentation.Model.Group zeroPitchLine = indicatorWidget.Instrument.GetObject("Rect1148") as PerpetuumSoft.Instrumentation.Model.Group;
+        PerpetuumSoft.Instrumentation.Model.Group oneDegreePitchLine = indicatorWidget.Instrument.GetObject("Rect1160") as PerpetuumSoft.Instrumentation.Model.Group;
+        PerpetuumSoft.Instrumentation.Model.Group twoDegreePitchLine = indicatorWidget.Instrument.GetObject("Rect1162") as PerpetuumSoft.Instrumentation.Model.Group;
+        PerpetuumSoft.Instrumentation.Model.Group direction = indicatorWidget.Instrument.GetObject("Rect1238") as PerpetuumSoft.Instrumentation.Model.Group;
+        PerpetuumSoft.Instrumentation.Model.Group crosshair = indicatorWidget.Instrument.GetObject("Rect1283") as PerpetuumSoft.Instrumentation.Model.Group;
+        PerpetuumSoft.Instrumentation.Model.Group velocityVector = indicatorWidget.Instrument.GetObject("Rect1302") as PerpetuumSoft.Instrumentation.Model.Group;
         PerpetuumSoft.Instrumentation.Model.Scale aircraft = indicatorWidget.Instrument.GetObject("AircraftModel") as PerpetuumSoft.Instrumentation.Model.Scale;
-        PerpetuumSoft.Instrumentation.Model.Group g9 = indicatorWidget.Instrument.GetObject("EFISHDG") as PerpetuumSoft.Instrumentation.Model.Group;
-        PerpetuumSoft.Instrumentation.Model.Group g10 = indicatorWidget.Instrument.GetObject("EFISALT") as PerpetuumSoft.Instrumentation.Model.Group;
+        PerpetuumSoft.Instrumentation.Model.Group efisHeading = indicatorWidget.Instrument.GetObject("EFISHDG") as PerpetuumSoft.Instrumentation.Model.Group;
+        PerpetuumSoft.Instrumentation.Model.Group efisAltitude = indicatorWidget.Instrument.GetObject("EFISALT") as PerpetuumSoft.Instrumentation.Model.Group;
         PerpetuumSoft.Instrumentation.Model.Slider Pilots_PFD_ASPD_Bug = indicatorWidget.Instrument.GetObject("Pilots_PFD_ASPD_Bug") as PerpetuumSoft.Instrumentation.Model.Slider;
         PerpetuumSoft.Instrumentation.Model.Slider Pilots_PFD_Stb_Pitch = indicatorWidget.Instrument.GetObject("Pilots_PFD_Stb_Pitch") as PerpetuumSoft.Instrumentation.Model.Slider;
-        PerpetuumSoft.Instrumentation.Model.Slider Pilots_PFD_Stb_Roll = indicatorWidget.Instrument.GetObject("Pilots_PFD_Stb_Roll") as PerpetuumSoft.Instrumentation.Model.Slider;
+        PerpetuumSoft.Instrumentation.Model.Slider airspeedUnitSlider = indicatorWidget.Instrument.GetObject("Pilots_PFD_Stb_Roll") as PerpetuumSoft.Instrumentation.Model.Slider;
         PerpetuumSoft.Instrumentation.Model.Group FIFLine = indicatorWidget.Instrument.GetObject("FIFLine") as PerpetuumSoft.Instrumentation.Model.Group;
         PerpetuumSoft.Instrumentation.Model.Slider altimeterUnitSlider = indicatorWidget.Instrument.GetObject(StringTable.ak(1016665587)) as PerpetuumSoft.Instrumentation.Model.Slider;
         if (IniFiles.ReadInstrumentIni("P@HUD Config", "PILOT") != null) {
@@ -294,64 +294,64 @@ public sealed class InstrumentPanelForm : Form {
             seat = "PILOT";
         }
         if (IniFiles.ReadInstrumentIni("InstrPanelDataMDPHUD", "LineGndMDP") != null) {
-            g1.Visible = bool.Parse(IniFiles.ReadInstrumentIni("InstrPanelDataMDPHUD", "LineGndMDP"));
+            groundLine.Visible = bool.Parse(IniFiles.ReadInstrumentIni("InstrPanelDataMDPHUD", "LineGndMDP"));
         } else {
-            g1.Visible = true;
+            groundLine.Visible = true;
         }
         if (IniFiles.ReadInstrumentIni("InstrPanelDataMDPHUD", "LineBankMDP") != null) {
-            g2.Visible = bool.Parse(IniFiles.ReadInstrumentIni("InstrPanelDataMDPHUD", "LineBankMDP"));
+            bankLine.Visible = bool.Parse(IniFiles.ReadInstrumentIni("InstrPanelDataMDPHUD", "LineBankMDP"));
         } else {
-            g2.Visible = true;
+            bankLine.Visible = true;
         }
         if (IniFiles.ReadInstrumentIni("InstrPanelDataMDPHUD", "Line0Pitch") != null) {
-            g3.Visible = bool.Parse(IniFiles.ReadInstrumentIni("InstrPanelDataMDPHUD", "Line0Pitch"));
+            zeroPitchLine.Visible = bool.Parse(IniFiles.ReadInstrumentIni("InstrPanelDataMDPHUD", "Line0Pitch"));
         } else {
-            g3.Visible = true;
+            zeroPitchLine.Visible = true;
         }
         if (IniFiles.ReadInstrumentIni("InstrPanelDataMDPHUD", "Line1DegPitch") != null) {
-            g4.Visible = bool.Parse(IniFiles.ReadInstrumentIni("InstrPanelDataMDPHUD", "Line1DegPitch"));
+            oneDegreePitchLine.Visible = bool.Parse(IniFiles.ReadInstrumentIni("InstrPanelDataMDPHUD", "Line1DegPitch"));
         } else {
-            g4.Visible = true;
+            oneDegreePitchLine.Visible = true;
         }
         if (IniFiles.ReadInstrumentIni("InstrPanelDataMDPHUD", "Line2DegPitch") != null) {
-            g5.Visible = bool.Parse(IniFiles.ReadInstrumentIni("InstrPanelDataMDPHUD", "Line2DegPitch"));
+            twoDegreePitchLine.Visible = bool.Parse(IniFiles.ReadInstrumentIni("InstrPanelDataMDPHUD", "Line2DegPitch"));
         } else {
-            g5.Visible = true;
+            twoDegreePitchLine.Visible = true;
         }
         if (IniFiles.ReadInstrumentIni("InstrPanelDataMDPHUD", "Direction") != null) {
-            g6.Visible = bool.Parse(IniFiles.ReadInstrumentIni("InstrPanelDataMDPHUD", "Direction"));
+            direction.Visible = bool.Parse(IniFiles.ReadInstrumentIni("InstrPanelDataMDPHUD", "Direction"));
         } else {
-            g6.Visible = true;
+            direction.Visible = true;
         }
         if (IniFiles.ReadInstrumentIni("InstrPanelDataMDPHUD", "CrosshairMDP") != null) {
-            g7.Visible = bool.Parse(IniFiles.ReadInstrumentIni("InstrPanelDataMDPHUD", "CrosshairMDP"));
+            crosshair.Visible = bool.Parse(IniFiles.ReadInstrumentIni("InstrPanelDataMDPHUD", "CrosshairMDP"));
         } else {
-            g7.Visible = true;
+            crosshair.Visible = true;
         }
         if (IniFiles.ReadInstrumentIni("InstrPanelDataMDPHUD", "Velocity_Vector") != null) {
-            g8.Visible = bool.Parse(IniFiles.ReadInstrumentIni("InstrPanelDataMDPHUD", "Velocity_Vector"));
+            velocityVector.Visible = bool.Parse(IniFiles.ReadInstrumentIni("InstrPanelDataMDPHUD", "Velocity_Vector"));
         } else {
-            g8.Visible = true;
+            velocityVector.Visible = true;
         }
         if (IniFiles.ReadInstrumentIni("InstrPanelDataMDPHUD", "EFIShdg") != null) {
-            g9.Visible = bool.Parse(IniFiles.ReadInstrumentIni("InstrPanelDataMDPHUD", "EFIShdg"));
+            efisHeading.Visible = bool.Parse(IniFiles.ReadInstrumentIni("InstrPanelDataMDPHUD", "EFIShdg"));
         } else {
-            g9.Visible = true;
+            efisHeading.Visible = true;
         }
         if (IniFiles.ReadInstrumentIni("InstrPanelDataMDPHUD", "EFISalt") != null) {
-            g10.Visible = bool.Parse(IniFiles.ReadInstrumentIni("InstrPanelDataMDPHUD", "EFISalt"));
+            efisAltitude.Visible = bool.Parse(IniFiles.ReadInstrumentIni("InstrPanelDataMDPHUD", "EFISalt"));
         } else {
-            g10.Visible = true;
+            efisAltitude.Visible = true;
         }
         if (IniFiles.ReadInstrumentIni("InstrPanelDataMDPHUD", "CircleMDP") != null) {
-            // The circle and the inverted line can only show when the 1-degree pitch group (g4) is
-            // shown. That group must therefore be assigned before these two.
-            circleVisible = bool.Parse(IniFiles.ReadInstrumentIni("InstrPanelDataMDPHUD", "CircleMDP")) && g4.Visible;
+            // The circle and the inverted line can only show when oneDegreePitchLine is shown.
+            // That group must therefore be assigned before these two.
+            circleVisible = bool.Parse(IniFiles.ReadInstrumentIni("InstrPanelDataMDPHUD", "CircleMDP")) && oneDegreePitchLine.Visible;
         } else {
-            circleVisible = g4.Visible;
+            circleVisible = oneDegreePitchLine.Visible;
         }
         if (IniFiles.ReadInstrumentIni("InstrPanelDataMDPHUD", "Inverted") != null) {
-            FIFLine.Visible = bool.Parse(IniFiles.ReadInstrumentIni("InstrPanelDataMDPHUD", "Inverted")) && g4.Visible;
+            FIFLine.Visible = bool.Parse(IniFiles.ReadInstrumentIni("InstrPanelDataMDPHUD", "Inverted")) && oneDegreePitchLine.Visible;
         } else {
             FIFLine.Visible = false;
         }
@@ -381,11 +381,11 @@ public sealed class InstrumentPanelForm : Form {
             // An unknown airspeed unit leaves the slider unchanged, but the string is still kept.
             // Conversion then treats it as knots.
             if (airspeedUnit == "IN") {
-                Pilots_PFD_Stb_Roll.Value = 0;
+                airspeedUnitSlider.Value = 0;
             } else if (airspeedUnit == "MPH") {
-                Pilots_PFD_Stb_Roll.Value = 1;
+                airspeedUnitSlider.Value = 1;
             } else if (airspeedUnit == "KPH") {
-                Pilots_PFD_Stb_Roll.Value = 2;
+                airspeedUnitSlider.Value = 2;
             }
         } else {
             airspeedUnit = "IN";
