@@ -587,8 +587,8 @@ public sealed class InstrumentPanelForm : Form {
         }
     }
     private void UpdateTimer_Tick(object  sender, EventArgs e) {
-        string[] night = new string[1]{"ILLUMGRP_OVIO_DAY_NIGHT_TEST_FWD_P"};
-        string[] night2 = new string[1]{"ILLUMGRP_OVIO_DAY_NIGHT_TEST_FWD_CP"};
+        string[] pilotDayNightButtons = new string[1]{"ILLUMGRP_OVIO_DAY_NIGHT_TEST_FWD_P"};
+        string[] copilotDayNightButtons = new string[1]{"ILLUMGRP_OVIO_DAY_NIGHT_TEST_FWD_CP"};
 
         // Any failure, such as an unopened map or a null model object, drops the whole tick
         // silently. Later blocks are skipped for that tick, including the button handling and line
@@ -631,7 +631,6 @@ public sealed class InstrumentPanelForm : Form {
             }
             // -------------------------------
 
-            tempAngle = 0;
             if (seat == "PILOT") {
                 tempAngle = FlightData.data.MachPilot;
             } else {
@@ -643,7 +642,6 @@ public sealed class InstrumentPanelForm : Form {
             }
             // -------------------------------
 
-            tempAngle = 0;
             if (seat == "PILOT") {
                 tempAngle = FlightData.data.AltitudePilot;
             } else {
@@ -659,7 +657,6 @@ public sealed class InstrumentPanelForm : Form {
             }
             // -------------------------------
 
-            tempAngle = 0;
             if (seat == "PILOT") {
                 tempAngle = FlightData.data.BarometerPilot;
             } else {
@@ -671,7 +668,6 @@ public sealed class InstrumentPanelForm : Form {
             }
             // -------------------------------
 
-            tempAngle = 0;
             // The names are crossed: pitch data drives rollSlider, and roll data drives
             // pitchSlider below. The instrument model binds the objects by these names, so swap
             // both sides or neither.
@@ -920,7 +916,6 @@ public sealed class InstrumentPanelForm : Form {
             }
             // -------------------------------
 
-            tempAngle = 0;
             if (seat == "PILOT") {
                 tempAngle = AutoPilotData.data.HeadingSelectedPilot;
             } else {
@@ -941,10 +936,10 @@ public sealed class InstrumentPanelForm : Form {
             ButtonData.getButtonPress();
             // A press is consumed only when it matches this seat's button. Presses for the other
             // seat stay in the map for another reader.
-            if (night.Contains(MemoryMap.ButtonData.data.ButtonPressed) && seat == "PILOT") {
+            if (pilotDayNightButtons.Contains(MemoryMap.ButtonData.data.ButtonPressed) && seat == "PILOT") {
                 HandleButtonPress(MemoryMap.ButtonData.data.ButtonPressed);
                 ButtonData.removeButtonPress();
-            } else if (night2.Contains(MemoryMap.ButtonData.data.ButtonPressed) && seat == "COPILOT") {
+            } else if (copilotDayNightButtons.Contains(MemoryMap.ButtonData.data.ButtonPressed) && seat == "COPILOT") {
                 HandleButtonPress(MemoryMap.ButtonData.data.ButtonPressed);
                 ButtonData.removeButtonPress();
             }
