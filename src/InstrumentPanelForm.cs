@@ -998,7 +998,7 @@ public sealed class InstrumentPanelForm : Form {
         this.mainTimer.Interval = 50;
         this.mainTimer.Tick += new System.EventHandler(this.MainTimer_Tick);
         // 
-        // indiWidget1
+        // indicatorWidget
         // 
         this.indicatorWidget.AutoValidate = System.Windows.Forms.AutoValidate.EnablePreventFocusChange;
         this.indicatorWidget.BackColor = System.Drawing.Color.Transparent;
@@ -1081,7 +1081,7 @@ public sealed class InstrumentPanelForm : Form {
         // 
         this.updateTimer.Tick += new System.EventHandler(this.UpdateTimer_Tick);
         // 
-        // frm_main
+        // InstrumentPanelForm
         // 
         this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
         this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;

@@ -243,10 +243,9 @@ public sealed class OptionsForm : Form
     }
 
     /// <summary>
-    /// box3 drives groupBox2 (pad offsets and crosshair text options); ShowLaserCrosshair itself is
-    /// not wired to this handler.
+    /// box3 drives groupBox2 (pad offsets and crosshair text options).
     /// </summary>
-    private void showLaserCrosshair_CheckedChanged(object sender, EventArgs e)
+    private void box3_CheckedChanged(object sender, EventArgs e)
     {
         groupBox2.Visible = box3.Checked;
     }
@@ -264,17 +263,17 @@ public sealed class OptionsForm : Form
         groupBoxShowSettings.Visible = box4.Checked;
     }
 
-    private void checkBoxCommunications_CheckedChanged(object sender, EventArgs e)
+    private void box7_CheckedChanged(object sender, EventArgs e)
     {
         groupBox4.Visible = box7.Checked;
     }
 
-    private void checkBoxPlayBoxSounds_CheckedChanged(object sender, EventArgs e)
+    private void box1_CheckedChanged(object sender, EventArgs e)
     {
         groupBoxBoxSound.Visible = box1.Checked;
     }
 
-    private void checkBoxShowSettings_CheckedChanged(object sender, EventArgs e)
+    private void box4_CheckedChanged(object sender, EventArgs e)
     {
         groupBoxShowSettings.Visible = box4.Checked;
     }
@@ -480,7 +479,7 @@ public sealed class OptionsForm : Form
         box4.TabIndex = 6;
         box4.Text = "box4";
         box4.UseVisualStyleBackColor = true;
-        box4.CheckedChanged += checkBoxShowSettings_CheckedChanged;
+        box4.CheckedChanged += box4_CheckedChanged;
         box6.AutoSize = true;
         box6.Location = new System.Drawing.Point(13, 155);
         box6.Name = "box6";
@@ -502,7 +501,7 @@ public sealed class OptionsForm : Form
         box7.TabIndex = 3;
         box7.Text = "box7";
         box7.UseVisualStyleBackColor = true;
-        box7.CheckedChanged += checkBoxCommunications_CheckedChanged;
+        box7.CheckedChanged += box7_CheckedChanged;
         box2.AutoSize = true;
         box2.Location = new System.Drawing.Point(13, 51);
         box2.Name = "box2";
@@ -517,7 +516,7 @@ public sealed class OptionsForm : Form
         box1.TabIndex = 1;
         box1.Text = "box1";
         box1.UseVisualStyleBackColor = true;
-        box1.CheckedChanged += checkBoxPlayBoxSounds_CheckedChanged;
+        box1.CheckedChanged += box1_CheckedChanged;
         box3.AutoSize = true;
         box3.Location = new System.Drawing.Point(13, 77);
         box3.Name = "box3";
@@ -525,7 +524,7 @@ public sealed class OptionsForm : Form
         box3.TabIndex = 0;
         box3.Text = "box3";
         box3.UseVisualStyleBackColor = true;
-        box3.CheckedChanged += showLaserCrosshair_CheckedChanged;
+        box3.CheckedChanged += box3_CheckedChanged;
         groupBox4.Controls.Add(comboDistanceScale);
         groupBox4.Controls.Add(label3);
         groupBox4.Controls.Add(labelDistanceScale);
