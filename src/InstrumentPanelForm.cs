@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
@@ -81,9 +80,9 @@ public sealed class InstrumentPanelForm : Form {
     private ToolStripMenuItem mnuReset;
     private ToolStripSeparator toolStripSeparator2;
     private ToolStripMenuItem mnuExit;
-    [DllImportAttribute("user32.dll")]
+    [DllImport("user32.dll")]
     public static extern int SendMessage(IntPtr hWnd, int msg, int wParam, int lParam);
-    [DllImportAttribute("user32.dll")]
+    [DllImport("user32.dll")]
     public static extern bool ReleaseCapture();
     public string[] commandLineArgs = Environment.GetCommandLineArgs();
     private double zoomFactor = 1;
@@ -732,11 +731,11 @@ public sealed class InstrumentPanelForm : Form {
             // redraws.
             if (MemoryMap.MiscData.data.Simulator == "DCS") {
                 if (flightDirectorActive != (MemoryMap.AutoPilotData.data.FlightDirectorMode > 0)) {
-                    SetFlightDirectorVisible((MemoryMap.AutoPilotData.data.FlightDirectorMode > 0));
+                    SetFlightDirectorVisible(MemoryMap.AutoPilotData.data.FlightDirectorMode > 0);
                 }
             } else {
                 if (flightDirectorActive != (MemoryMap.AutoPilotData.data.FlightDirectorMode == 1)) {
-                    SetFlightDirectorVisible((MemoryMap.AutoPilotData.data.FlightDirectorMode == 1));
+                    SetFlightDirectorVisible(MemoryMap.AutoPilotData.data.FlightDirectorMode == 1);
                 }
             }
 
